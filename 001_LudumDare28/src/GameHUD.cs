@@ -113,7 +113,7 @@ namespace LudumDare28
             textPos += new Vector2(Global.random.Next(-2, 2), Global.random.Next(-1, 1));
             textPos.X -= length/2f;
             spriteBatch.DrawString(Global.fontManager.Get("font_Font2"), levelUpText, textPos + new Vector2(1, 1),
-                                   new Color(0, 0, 0, (byte) (255 * _levelUpOpacity)));
+                                   new Color(0, 0, 0, (int) (255 * _levelUpOpacity)));
             spriteBatch.DrawString(Global.fontManager.Get("font_Font2"), levelUpText, textPos,
                                    new Color(Global.random.Next(190, 250), Global.random.Next(190, 250),
                                                           Global.random.Next(190, 250),

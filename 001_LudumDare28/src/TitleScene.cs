@@ -129,25 +129,25 @@ namespace LudumDare28
             
 
             screenMiddle += new Vector2(0f, 32f);
-            spriteBatch.Draw(Global.spriteManager.Get("cakeslice2"), new Rectangle((int)screenMiddle.X, (int)screenMiddle.Y, 16, 16), null, new Color(255, 255, 255, (byte)(255f * _textOpacity)), 0f, new Vector2(8f, 8f), SpriteEffects.None, 0f);
+            spriteBatch.Draw(Global.spriteManager.Get("cakeslice2"), new Rectangle((int)screenMiddle.X, (int)screenMiddle.Y, 16, 16), null, new Color(255, 255, 255, (int)(255f * _textOpacity)), 0f, new Vector2(8f, 8f), SpriteEffects.None, 0f);
 
             Vector2 boidPos = _playerPos;
             boidPos.Y += 28f;
             float boidWidth = Global.fontManager.Get("font_Font2").MeasureString("BOID").X;
             boidPos.X -= boidWidth / 2f;
-            spriteBatch.DrawString(Global.fontManager.Get("font_Font2"), "BOID", boidPos, new Color(255, 255, 255, (byte)(255f * _textOpacity)));
+            spriteBatch.DrawString(Global.fontManager.Get("font_Font2"), "BOID", boidPos, new Color(255, 255, 255, (int)(255f * _textOpacity)));
 
             Vector2 cakPos = screenMiddle;
             cakPos.Y += 14f;
             float cakeWidth = Global.fontManager.Get("font_Font2").MeasureString("CAK").X;
             cakPos.X -= cakeWidth / 2f;
-            spriteBatch.DrawString(Global.fontManager.Get("font_Font2"), "CAK", cakPos, new Color(255, 255, 255, (byte)(255f * _textOpacity)));
+            spriteBatch.DrawString(Global.fontManager.Get("font_Font2"), "CAK", cakPos, new Color(255, 255, 255, (int)(255f * _textOpacity)));
 
-            spriteBatch.Draw(Global.spriteManager.Get("left"), new Rectangle((int)screenMiddle.X - 90, 240, 32, 32), new Color(255, 255, 255, (byte)(255f * _leftA)));
-            spriteBatch.Draw(Global.spriteManager.Get("up"), new Rectangle((int)screenMiddle.X - 52, 240, 32, 32), new Color(255, 255, 255, (byte)(255f * _upA)));
-            spriteBatch.Draw(Global.spriteManager.Get("down"), new Rectangle((int)screenMiddle.X - 14, 240, 32, 32), new Color(255, 255, 255, (byte)(255f * _downA)));
-            spriteBatch.Draw(Global.spriteManager.Get("right"), new Rectangle((int)screenMiddle.X + 24, 240, 32, 32), new Color(255, 255, 255, (byte)(255f * _rightA)));
-            spriteBatch.Draw(Global.spriteManager.Get("c"), new Rectangle((int)screenMiddle.X + 62, 240, 32, 32), new Color(155, 155, 255, (byte)(255f * _cA)));
+            spriteBatch.Draw(Global.spriteManager.Get("left"), new Rectangle((int)screenMiddle.X - 90, 240, 32, 32), new Color(255, 255, 255, (int)(255f * _leftA)));
+            spriteBatch.Draw(Global.spriteManager.Get("up"), new Rectangle((int)screenMiddle.X - 52, 240, 32, 32), new Color(255, 255, 255, (int)(255f * _upA)));
+            spriteBatch.Draw(Global.spriteManager.Get("down"), new Rectangle((int)screenMiddle.X - 14, 240, 32, 32), new Color(255, 255, 255, (int)(255f * _downA)));
+            spriteBatch.Draw(Global.spriteManager.Get("right"), new Rectangle((int)screenMiddle.X + 24, 240, 32, 32), new Color(255, 255, 255, (int)(255f * _rightA)));
+            spriteBatch.Draw(Global.spriteManager.Get("c"), new Rectangle((int)screenMiddle.X + 62, 240, 32, 32), new Color(155, 155, 255, (int)(255f * _cA)));
 
             base.DrawScreen(spriteBatch);
         }

@@ -49,7 +49,6 @@ namespace LudumDare28
 
         static void LoadAudioContent()
         {
-            NVorbis.VorbisReader.InitializePackets();
             _players[0] = new OggPlayer();
             _players[1] = new OggPlayer();
             SearchDir("Content/Audio/Music");
