@@ -1,0 +1,131 @@
+using System.Linq;
+using System.Reflection;
+using LudumDare28;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
+using Xunit;
+
+[Collection("Game")]
+public class CombatTests
+{
+    static Enemy Still(GameScene scene, Vector3 position)
+    {
+        Enemy enemy = new Enemy(Global.enemyManager.Get("Candle"));
+        scene.SpawnEntity(enemy, position);
+        enemy.Acceleration = 0;
+        return enemy;
+    }
+
+    static void Swing()
+    {
+        Global.player.LookDirection = new Vector2(1, 0);
+        Play.Press(Buttons.A);
+        Play.Steps(20);
+    }
+
+    [Fact]
+    public void SwingHurtsWhatItHitsCostsDurabilityOncePerSwingAndBreaksTheWeapon()
+    {
+        GameScene scene = Play.Arena(3, 4);
+        Weapon knife = Global.player.Weapon;
+        Enemy first = Still(scene, Play.TileCentre(3, 4) + new Vector3(32, 0, 0));
+        Enemy second = Still(scene, Play.TileCentre(3, 4) + new Vector3(36, 0, 0));
+        Swing();
+        Assert.Equal(10 - knife.AttackDamage, first.Health);
+        Assert.Equal(10 - knife.AttackDamage, second.Health);
+        Assert.Equal(97, knife.Durability);
+
+        first.Delete();
+        second.Delete();
+        Wall wall = new Wall(4, 4, scene, Constants.wallHealth);
+        scene.SpawnEntity(wall);
+        Swing();
+        Assert.Equal(Constants.wallHealth - knife.DigPower, wall.Health);
+        Assert.Equal(94, knife.Durability);
+
+        knife.Durability = 3;
+        Swing();
+        Assert.True(knife.IsBroken);
+        Assert.Equal(1, Global.player.Damage);
+    }
+
+    [Fact]
+    public void HealsRepairsAndRefinesArePickedUp()
+    {
+        GameScene scene = Play.Arena(4, 4);
+        Player player = Global.player;
+        Weapon weapon = player.Weapon;
+
+        player.Health = 1;
+        for (int i = 0; i < 8; i++)
+            new Wall(5, 4, scene, 1).Destroy();
+        int heals = scene.Entities.OfType<HealCollectible>().Count();
+        Assert.InRange(heals, 1, 7);
+        Play.Steps(60);
+        Assert.Equal(1 + heals, player.Health);
+
+        player.Health = player.MaxHealth;
+        scene.SpawnEntity(new HealCollectible(), player.Position + new Vector3(20, 0, 0));
+        Play.Steps(60);
+        Assert.Equal(player.MaxHealth, player.Health);
+
+        weapon.Durability = 40;
+        Breakable box = new Breakable(new WeaponRepairCollectible());
+        scene.SpawnEntity(box, Play.TileCentre(5, 4));
+        Swing();
+        Assert.False(box.Alive);
+        Play.Steps(60);
+        Assert.Equal(40 - 3 + Constants.repairItemAmount, weapon.Durability);
+
+        int damage = weapon.AttackDamage, dig = weapon.DigPower;
+        weapon.Durability = 50;
+        scene.SpawnEntity(new Wall(5, 4, scene, 1, true, true));
+        Swing();
+        Play.Steps(60);
+        Assert.Equal(2, weapon.Level);
+        Assert.Equal(damage + 1, weapon.AttackDamage);
+        Assert.Equal(dig + 1, weapon.DigPower);
+        Assert.Equal(100, weapon.Durability);
+        Assert.False(LevelUpText("_weaponWasBroken"));
+        Assert.True((float)Global.currentHUD.GetType().GetField("_levelUpTimer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Global.currentHUD) > 0);
+
+        Play.Steps(200);
+        weapon.Durability = 0;
+        Play.Step();
+        Assert.True(weapon.IsBroken);
+        scene.SpawnEntity(new Wall(5, 4, scene, 1, true, true));
+        Swing();
+        Play.Steps(60);
+        Assert.False(weapon.IsBroken);
+        Assert.Equal(2, weapon.Level);
+        Assert.Equal(100, weapon.Durability);
+        Assert.True(LevelUpText("_weaponWasBroken"));
+    }
+
+    static bool LevelUpText(string field)
+    {
+        return (bool)typeof(GameHUD).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Global.currentHUD);
+    }
+
+    [Fact]
+    public void HitBombExplodesAfterItsTimerHurtingActorsAndWallsWithinOneTile()
+    {
+        GameScene scene = Play.Arena(1, 8);
+        Bomb bomb = new Bomb(false);
+        scene.SpawnEntity(bomb, Play.TileCentre(5, 1));
+        Enemy near = Still(scene, Play.TileCentre(6, 2));
+        Enemy far = Still(scene, Play.TileCentre(8, 5));
+        Wall wall = new Wall(4, 1, scene, Constants.wallHealth);
+        scene.SpawnEntity(wall);
+
+        bomb.Hurt(0, Vector3.Zero);
+        Play.Steps(100);
+        Assert.True(bomb.Alive);
+        Play.Steps(25);
+        Assert.False(bomb.Alive);
+        Assert.True(near.Health < 10);
+        Assert.Equal(10, far.Health);
+        Assert.False(wall.Alive);
+        Assert.Equal(2 * (Constants.mapWidth + Constants.mapHeight) - 4, scene.Entities.OfType<Wall>().Count(w => !w.IsHurtable && w.Alive));
+    }
+}
