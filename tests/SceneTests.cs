@@ -43,12 +43,14 @@ public class SceneTests
     public void WinSceneRestartsAtTheWeaponSceneOnR()
     {
         Global.random = new System.Random(1);
+        Global.currentFloor = Constants.finalFloor;
         Global.currentScene = new WinScene();
         Play.Steps(10);
         Assert.IsType<WinScene>(Global.currentScene);
         Play.Press(Buttons.Y);
         Play.Steps(120);
         Assert.IsType<WeaponScene>(Global.currentScene);
+        Assert.Equal(1, Global.currentFloor);
     }
 
     [Fact]

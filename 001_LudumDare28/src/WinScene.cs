@@ -89,7 +89,7 @@ namespace LudumDare28
 
             if (_restartTimer <= 0f)
             {
-                Global.currentFloor = 0;
+                Global.currentFloor = 1;
                 _playerHitR = false;
                 Global.currentScene = new WeaponScene();
                 ScreenEffectHandler.FadeIn(Color.Black, 0.05f);
