@@ -86,8 +86,8 @@ public class CombatTests
         Assert.Equal(damage + 1, weapon.AttackDamage);
         Assert.Equal(dig + 1, weapon.DigPower);
         Assert.Equal(100, weapon.Durability);
-        Assert.False(LevelUpText("_weaponWasBroken"));
-        Assert.True((float)Global.currentHUD.GetType().GetField("_levelUpTimer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Global.currentHUD) > 0);
+        Assert.False(Hud<bool>("_weaponWasBroken"));
+        Assert.True(Hud<float>("_levelUpTimer") > 0);
 
         Play.Steps(200);
         weapon.Durability = 0;
@@ -99,12 +99,13 @@ public class CombatTests
         Assert.False(weapon.IsBroken);
         Assert.Equal(2, weapon.Level);
         Assert.Equal(100, weapon.Durability);
-        Assert.True(LevelUpText("_weaponWasBroken"));
+        Assert.True(Hud<bool>("_weaponWasBroken"));
     }
 
-    static bool LevelUpText(string field)
+    // The HUD's level-up text: its timer, and whether it says the weapon was restored
+    static T Hud<T>(string field)
     {
-        return (bool)typeof(GameHUD).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Global.currentHUD);
+        return (T)typeof(GameHUD).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Global.currentHUD);
     }
 
     [Fact]

@@ -1,4 +1,3 @@
-using System.Linq;
 using LudumDare28;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
