@@ -8,10 +8,9 @@ using Xunit;
 [Collection("Game")]
 public class CombatTests
 {
-    static Enemy Still(GameScene scene, Vector3 position)
+    static Enemy Still(Vector3 position)
     {
-        Enemy enemy = new Enemy(Global.enemyManager.Get("Candle"));
-        scene.SpawnEntity(enemy, position);
+        Enemy enemy = Play.Candle(position);
         enemy.Acceleration = 0;
         return enemy;
     }
@@ -28,8 +27,8 @@ public class CombatTests
     {
         GameScene scene = Play.Arena(3, 4);
         Weapon knife = Global.player.Weapon;
-        Enemy first = Still(scene, Play.TileCentre(3, 4) + new Vector3(32, 0, 0));
-        Enemy second = Still(scene, Play.TileCentre(3, 4) + new Vector3(36, 0, 0));
+        Enemy first = Still(Play.TileCentre(3, 4) + new Vector3(32, 0, 0));
+        Enemy second = Still(Play.TileCentre(3, 4) + new Vector3(36, 0, 0));
         Swing();
         Assert.Equal(10 - knife.AttackDamage, first.Health);
         Assert.Equal(10 - knife.AttackDamage, second.Health);
@@ -114,8 +113,8 @@ public class CombatTests
         GameScene scene = Play.Arena(1, 8);
         Bomb bomb = new Bomb(false);
         scene.SpawnEntity(bomb, Play.TileCentre(5, 1));
-        Enemy near = Still(scene, Play.TileCentre(6, 2));
-        Enemy far = Still(scene, Play.TileCentre(8, 5));
+        Enemy near = Still(Play.TileCentre(6, 2));
+        Enemy far = Still(Play.TileCentre(8, 5));
         Wall wall = new Wall(4, 1, scene, Constants.wallHealth);
         scene.SpawnEntity(wall);
 

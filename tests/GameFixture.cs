@@ -100,6 +100,14 @@ static class Play
         return scene;
     }
 
+    // A candle enemy spawned into the current scene
+    public static Enemy Candle(Vector3 position)
+    {
+        Enemy enemy = new Enemy(Global.enemyManager.Get("Candle"));
+        Global.currentScene.SpawnEntity(enemy, position);
+        return enemy;
+    }
+
     public static Vector3 TileCentre(int x, int y)
     {
         return new Vector3(x * Global.tileSize + Global.tileSize / 2, y * Global.tileSize + Global.tileSize / 2, 0);

@@ -51,11 +51,9 @@ public class RuleTests
     [Fact]
     public void EnemyTurnsHostileNearThePlayerOnly()
     {
-        GameScene scene = Play.Arena(2, 2);
-        Enemy near = new Enemy(Global.enemyManager.Get("Candle"));
-        Enemy far = new Enemy(Global.enemyManager.Get("Candle"));
-        scene.SpawnEntity(near, Global.player.Position + new Vector3(80, 0, 0));
-        scene.SpawnEntity(far, Play.TileCentre(7, 7));
+        Play.Arena(2, 2);
+        Enemy near = Play.Candle(Global.player.Position + new Vector3(80, 0, 0));
+        Enemy far = Play.Candle(Play.TileCentre(7, 7));
         near.Acceleration = 0;
         far.Acceleration = 0;
         Vector2 farLook = far.LookDirection;

@@ -55,10 +55,10 @@ public class SceneTests
     [Fact]
     public void PlayerAtNoHealthDiesAndTheWeaponSceneReturnsAtFloorOne()
     {
-        GameScene scene = Play.Arena(4, 4);
+        Play.Arena(4, 4);
         Global.currentFloor = 7;
         Global.player.Health = 1;
-        scene.SpawnEntity(new Enemy(Global.enemyManager.Get("Candle")), Play.TileCentre(4, 4) + new Vector3(4, 0, 0));
+        Play.Candle(Play.TileCentre(4, 4) + new Vector3(4, 0, 0));
         Play.Step();
         Assert.False(Global.player.Alive);
         Assert.True(DeathHandler.hasPlayerDied);
@@ -71,9 +71,8 @@ public class SceneTests
     [Fact]
     public void StartPausesAndUnpausesAndNothingMovesWhilePaused()
     {
-        GameScene scene = Play.Arena(2, 2);
-        Enemy enemy = new Enemy(Global.enemyManager.Get("Candle"));
-        scene.SpawnEntity(enemy, Play.TileCentre(6, 6));
+        Play.Arena(2, 2);
+        Enemy enemy = Play.Candle(Play.TileCentre(6, 6));
         Play.Press(Buttons.Start);
         Assert.True(Global._isGamePaused);
         Vector3 at = enemy.Position;
