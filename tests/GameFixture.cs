@@ -64,10 +64,10 @@ static class Play
         Step(Pad(buttons));
     }
 
-    public static void Steps(int count)
+    public static void Steps(int count, params Buttons[] buttons)
     {
         for (int i = 0; i < count; i++)
-            Step();
+            Step(buttons);
     }
 
     // Presses a button for one frame and lets it go

@@ -7,12 +7,6 @@ using Xunit;
 [Collection("Game")]
 public class RuleTests
 {
-    static void Hold(int frames, params Buttons[] buttons)
-    {
-        for (int i = 0; i < frames; i++)
-            Play.Step(buttons);
-    }
-
     [Fact]
     public void MoveStopsFlushAtAWallOnEachSideAndSlidesAlongIt()
     {
@@ -20,12 +14,12 @@ public class RuleTests
         float far = (Constants.mapWidth - 1) * Global.tileSize;
         float near = Global.tileSize;
 
-        Hold(60, Buttons.DPadRight);
+        Play.Steps(60, Buttons.DPadRight);
         Assert.Equal(far, Global.player.CollisionRect.Left + Global.player.CollisionRect.Width);
-        Hold(150, Buttons.DPadRight, Buttons.DPadDown);
+        Play.Steps(150, Buttons.DPadRight, Buttons.DPadDown);
         Assert.Equal(far, Global.player.CollisionRect.Left + Global.player.CollisionRect.Width);
         Assert.Equal(far, Global.player.CollisionRect.Top + Global.player.CollisionRect.Height);
-        Hold(250, Buttons.DPadLeft, Buttons.DPadUp);
+        Play.Steps(250, Buttons.DPadLeft, Buttons.DPadUp);
         Assert.Equal(near, Global.player.CollisionRect.Left);
         Assert.Equal(near, Global.player.CollisionRect.Top);
     }
