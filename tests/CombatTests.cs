@@ -28,10 +28,12 @@ public class CombatTests
         GameScene scene = Play.Arena(3, 4);
         Weapon knife = Global.player.Weapon;
         Enemy first = Still(Play.TileCentre(3, 4) + new Vector3(32, 0, 0));
-        Enemy second = Still(Play.TileCentre(3, 4) + new Vector3(36, 0, 0));
+        Enemy second = new Enemy(new Enemy(10, 1, Global.spriteManager.Get("WAXIO"), true));
+        scene.SpawnEntity(second, Play.TileCentre(3, 4) + new Vector3(36, 0, 0));
+        second.Acceleration = 0;
         Swing();
         Assert.Equal(10 - knife.AttackDamage, first.Health);
-        Assert.Equal(10 - knife.AttackDamage, second.Health);
+        Assert.Equal(10 - knife.AttackDamage - knife.DigPower, second.Health);
         Assert.Equal(97, knife.Durability);
 
         first.Delete();
@@ -123,7 +125,7 @@ public class CombatTests
         Assert.True(bomb.Alive);
         Play.Steps(25);
         Assert.False(bomb.Alive);
-        Assert.True(near.Health < 10);
+        Assert.Equal(10 - Constants.bombDamage, near.Health);
         Assert.Equal(10, far.Health);
         Assert.False(wall.Alive);
         Assert.Equal(2 * (Constants.mapWidth + Constants.mapHeight) - 4, scene.Entities.OfType<Wall>().Count(w => !w.IsHurtable && w.Alive));

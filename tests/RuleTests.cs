@@ -43,11 +43,12 @@ public class RuleTests
     }
 
     [Fact]
-    public void EnemyTurnsHostileNearThePlayerOnly()
+    public void EnemyTurnsHostileNearThePlayerOnlyAndKeepsAPlaceBesideAPackmateOnItsSpot()
     {
         Play.Arena(2, 2);
         Enemy near = Play.Candle(Global.player.Position + new Vector3(80, 0, 0));
         Enemy far = Play.Candle(Play.TileCentre(7, 7));
+        Play.Candle(Play.TileCentre(7, 7)).Acceleration = 0;
         near.Acceleration = 0;
         far.Acceleration = 0;
         Vector2 farLook = far.LookDirection;
@@ -55,5 +56,15 @@ public class RuleTests
         Play.Steps(2);
         Assert.True(Vector2.Dot(near.LookDirection, new Vector2(-1, 0)) > 0.99f);
         Assert.Equal(farLook, far.LookDirection);
+        Assert.False(float.IsNaN(far.Position.X));
+    }
+
+    [Fact]
+    public void CameraMadeWithTheGraphicsAloneStaysAtZoomOne()
+    {
+        Camera camera = new Camera(null);
+        for (int i = 0; i < 100; i++)
+            camera.Update(new GameTime());
+        Assert.Equal(1, camera.Zoom);
     }
 }

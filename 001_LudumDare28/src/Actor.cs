@@ -48,7 +48,6 @@ namespace LudumDare28
 
         public void Hurt(int damage, Vector3 knockback, float knockbackMultiplier = 1)
         {
-            _health -= damage;
             OnHurt(damage, 0, knockback, knockbackMultiplier);
         }
 

@@ -113,6 +113,7 @@ namespace LudumDare28
         {
             // Set the zoom level to 1
             this._zoom = 1;
+            this._targetZoom = 1;
 
             // Set the position and target position to ZERO
             this._position = Vector3.Zero;

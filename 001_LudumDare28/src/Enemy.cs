@@ -52,6 +52,7 @@ namespace LudumDare28
             this._colRectHeight = 16;
             this._colRectWidth = 20;
             this._deathSound = enemy.DeathSound;
+            this._hurtByDig = enemy._hurtByDig;
         }
         #endregion
         #region Methods
@@ -121,13 +122,15 @@ namespace LudumDare28
             {
                 Vector2 diff = new Vector2(pack[i].Position.X, pack[i].Position.Y);
                 float distance = Vector2.Distance(pos, diff);
+                if (distance == 0)
+                    continue;
                 Vector2 dir = Vector2.Normalize(pos - diff) / distance;
                 this._velocity += new Vector3(dir.X, dir.Y, 0) * 5;
             }
 
 
             // If you're tracking the player, continue to seek them out
-            if (_hostileTimer > 0)
+            if (_hostileTimer > 0 && pos != playerPos)
             {
                 _lookDirection = -Vector2.Normalize(pos - playerPos);
                 _hostileTimer--;

@@ -21,6 +21,7 @@ namespace LudumDare28
             Global.player = new Player(Global.spriteManager.Get("player"), new Weapon(chosenWeapon));
             this.SpawnEntity(Global.player, spawnpoint * Global.tileSize + new Vector3(16, 16, 0));
 
+            Music.PlaySong("birdthday");
             _generator = new MapGenerator();
             _generator.GenerateMap(this);
 
@@ -35,8 +36,6 @@ namespace LudumDare28
 
             if (Global.player != null)
                 Global.camera.Position = Global.player.Position + new Vector3(0, -1000, 0);
-
-            Music.PlaySong("birdthday");
         }
         #endregion
         #region Methods

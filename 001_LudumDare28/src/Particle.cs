@@ -51,7 +51,7 @@ namespace LudumDare28
 
             if (animateType == AnimateType.DestroyOnFinish)
             {
-                _life = _frameCount * _frameDelay;
+                _life = _frameCount * (_frameDelay + 1);
             }
 
             _drawShadow = false;
@@ -74,7 +74,7 @@ namespace LudumDare28
 
             if (animateType == AnimateType.DestroyOnFinish)
             {
-                _life = _frameCount * _frameDelay;
+                _life = _frameCount * (_frameDelay + 1);
             }
 
             _drawShadow = false;

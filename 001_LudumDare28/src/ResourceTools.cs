@@ -80,7 +80,7 @@ namespace LudumDare28
 
             List<string> paths = new List<string>();
 
-            foreach (string file in Directory.GetDirectories(path))
+            foreach (string file in Directory.GetDirectories(path, filter))
             {
                 paths.Add(file);
             }
