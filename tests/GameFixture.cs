@@ -45,7 +45,7 @@ static class Play
     {
         _frame++;
         GameTime gameTime = new GameTime(TimeSpan.FromSeconds(_frame / 60.0), TimeSpan.FromSeconds(1 / 60.0));
-        Input.o_keystate = pad;
+        Input.keystate = pad;
         Input.Update();
         Global.currentScene.Update(gameTime);
         Music.Update();
@@ -56,7 +56,7 @@ static class Play
             ScreenEffectHandler.Update(gameTime);
         if (Input.GetKeyPress(Keys.P))
             Global._isGamePaused = !Global._isGamePaused;
-        Input.keystate = Input.o_keystate;
+        Input.oldKeystate = Input.keystate;
     }
 
     public static void Step(params Buttons[] buttons)

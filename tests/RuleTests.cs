@@ -32,10 +32,10 @@ public class RuleTests
         List<string> seen = new List<string>();
         foreach (GamePadState pad in new[] { none, none, left, left, left, left, none, none, none })
         {
-            Input.o_keystate = pad;
+            Input.keystate = pad;
             Input.Update();
             seen.Add((Input.GetKeyPress(Keys.Left) ? "P" : "") + (Input.GetKeyHold(Keys.Left) ? "H" : "") + (Input.GetKeyRelease(Keys.Left) ? "R" : ""));
-            Input.keystate = Input.o_keystate;
+            Input.oldKeystate = Input.keystate;
         }
         string states = string.Join(",", seen).Trim(',');
         Assert.Matches("^PH,(H,)+R$", states.Replace(",,", ","));

@@ -98,7 +98,7 @@ namespace LudumDare28
         protected override void Update(GameTime gameTime)
         {
             // Get the gamepad for global input control
-            Input.o_keystate = GamePad.GetState(0);
+            Input.keystate = GamePad.GetState(0);
 
             // Update the screen and input
             Input.Update();
@@ -130,7 +130,7 @@ namespace LudumDare28
             // Check to see if the game is in focus or not
             Global.isGameActive = this.IsActive;
 
-            Input.keystate = Input.o_keystate;
+            Input.oldKeystate = Input.keystate;
             base.Update(gameTime);
         }
 

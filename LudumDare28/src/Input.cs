@@ -14,8 +14,8 @@ namespace LudumDare28
             Down
         }
 
-        public static GamePadState o_keystate;
         public static GamePadState keystate;
+        public static GamePadState oldKeystate;
         public static MouseState o_mouseState;
         public static MouseState mouseState;
         public static bool mouseOverUI;
@@ -42,12 +42,12 @@ namespace LudumDare28
 
         public static Vector2 leftStick
         {
-            get { return new Vector2(keystate.ThumbSticks.Left.X, keystate.ThumbSticks.Left.Y); }
+            get { return new Vector2(oldKeystate.ThumbSticks.Left.X, oldKeystate.ThumbSticks.Left.Y); }
         }
 
         public static Vector2 rightStick
         {
-            get { return new Vector2(keystate.ThumbSticks.Right.X, keystate.ThumbSticks.Right.Y); }
+            get { return new Vector2(oldKeystate.ThumbSticks.Right.X, oldKeystate.ThumbSticks.Right.Y); }
         }
 
         public static void Update()
@@ -109,7 +109,7 @@ namespace LudumDare28
                 if (_leftStickStates[btn] == InputState.Down || _leftStickStates[btn] == InputState.Pressed)
                     return true;
             }
-            if (keystate.IsButtonDown(btn))
+            if (oldKeystate.IsButtonDown(btn))
                 return true;
             return false;
         }
@@ -122,7 +122,7 @@ namespace LudumDare28
                 if (_leftStickStates[btn] == InputState.Pressed)
                     return true;
             }
-            if (o_keystate.IsButtonDown(btn) && keystate.IsButtonUp(btn))
+            if (keystate.IsButtonDown(btn) && oldKeystate.IsButtonUp(btn))
                 return true;
             return false;
         }
@@ -135,7 +135,7 @@ namespace LudumDare28
                 if (_leftStickStates[btn] == InputState.Released)
                     return true;
             }
-            if (keystate.IsButtonDown(btn) && o_keystate.IsButtonUp(btn))
+            if (oldKeystate.IsButtonDown(btn) && keystate.IsButtonUp(btn))
                 return true;
             return false;
         }
