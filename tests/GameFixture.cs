@@ -52,10 +52,10 @@ static class Play
         GameFreezeHandler.Update();
         Global.camera.Update(gameTime);
         DeathHandler.Update();
-        if (!Global._isGamePaused)
+        if (!Global.isGamePaused)
             ScreenEffectHandler.Update(gameTime);
         if (Input.GetKeyPress(Keys.P))
-            Global._isGamePaused = !Global._isGamePaused;
+            Global.isGamePaused = !Global.isGamePaused;
         Input.oldKeystate = Input.keystate;
     }
 
@@ -85,7 +85,7 @@ static class Play
         GameScene scene = new GameScene(Global.weaponManager.Get(weapon));
         Global.currentScene = scene;
         GameFreezeHandler.freezeTime = 0;
-        Global._isGamePaused = false;
+        Global.isGamePaused = false;
         DeathHandler.hasPlayerDied = false;
         return scene;
     }

@@ -74,13 +74,13 @@ public class SceneTests
         Play.Arena(2, 2);
         Enemy enemy = Play.Candle(Play.TileCentre(6, 6));
         Play.Press(Buttons.Start);
-        Assert.True(Global._isGamePaused);
+        Assert.True(Global.isGamePaused);
         Vector3 at = enemy.Position;
         Play.Steps(10);
         Assert.Equal(at, enemy.Position);
 
         Play.Press(Buttons.Start);
-        Assert.False(Global._isGamePaused);
+        Assert.False(Global.isGamePaused);
         Play.Steps(10);
         Assert.NotEqual(at, enemy.Position);
     }

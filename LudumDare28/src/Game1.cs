@@ -118,14 +118,14 @@ namespace LudumDare28
             DeathHandler.Update();
 
             // Fading in and fading out
-            if (!Global._isGamePaused)
+            if (!Global.isGamePaused)
             {
                 ScreenEffectHandler.Update(gameTime);
             }
 
             // Check to see if pause was pressed
             if (Input.GetKeyPress(Keys.P))
-                Global._isGamePaused = !Global._isGamePaused;
+                Global.isGamePaused = !Global.isGamePaused;
 
             // Check to see if the game is in focus or not
             Global.isGameActive = this.IsActive;

@@ -118,7 +118,7 @@ namespace LudumDare28
                                    new Color(Global.random.Next(190, 250), Global.random.Next(190, 250),
                                                           Global.random.Next(190, 250),
                                                           (byte) (255*_levelUpOpacity)));
-            if (Global._isGamePaused)
+            if (Global.isGamePaused)
             {
                 spriteBatch.Draw(Global.pixel, new Rectangle(-100, -100, 10000, 10000), new Color(0, 0, 0, 210));
                 Vector2 pausedPos = new Vector2(Game1.halfWidth, Game1.halfHeight)/2f;

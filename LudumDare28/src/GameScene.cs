@@ -32,7 +32,7 @@ namespace LudumDare28
             // Fade In
             ScreenEffectHandler.FadeIn(Color.Black, 0.05f);
             GameFreezeHandler.freezeTime = 100f;
-            Global._isGamePaused = false;
+            Global.isGamePaused = false;
 
             if (Global.player != null)
                 Global.camera.Position = Global.player.Position + new Vector3(0, -1000, 0);
@@ -42,7 +42,7 @@ namespace LudumDare28
         public override void Update(GameTime gameTime)
         {
             if (!Global.isGameActive)
-                Global._isGamePaused = true;
+                Global.isGamePaused = true;
             base.Update(gameTime);
         }
 

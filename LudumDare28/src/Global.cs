@@ -40,6 +40,6 @@ namespace LudumDare28
 
         // Is the game active / not paused?
         public static bool isGameActive = true;
-        public static bool _isGamePaused = false;
+        public static bool isGamePaused = false;
     }
 }

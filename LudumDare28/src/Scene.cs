@@ -80,7 +80,7 @@ namespace LudumDare28
         public virtual void Update(GameTime gameTime)
         {
             UpdateAlways();
-            if (!Global._isGamePaused && GameFreezeHandler.freezeTime <= 0)
+            if (!Global.isGamePaused && GameFreezeHandler.freezeTime <= 0)
             {
                 for (int i = 0; i < this._entities.Count; i++)
                 {

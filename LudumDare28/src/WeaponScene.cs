@@ -31,7 +31,7 @@ namespace LudumDare28
         {
             base.Initialize();
 
-            Global._isGamePaused = false;
+            Global.isGamePaused = false;
         }
 
         public override void Update(GameTime gameTime)
