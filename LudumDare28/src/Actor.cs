@@ -185,7 +185,7 @@ namespace LudumDare28
             _position = new Vector3(this.CollisionRect.Left + _colRectWidth / 2f, this.CollisionRect.Top + _colRectHeight / 2f, 0);
 
             if (_velocity.Length() > 0.2f)
-                _spriteRotation = MathHelper.Lerp(_spriteRotation, (float)(Math.Sin(gameTime.TotalGameTime.TotalMilliseconds / (double)50)) / 4, 0.2f);
+                _spriteRotation = MathHelper.Lerp(_spriteRotation, (float)(Math.Sin(gameTime.TotalGameTime.TotalMilliseconds / 50)) / 4, 0.2f);
             else
                 _spriteRotation = MathHelper.Lerp(_spriteRotation, 0, 0.2f);
 

@@ -45,8 +45,8 @@ namespace LudumDare28
             get 
             {
                 // Get the height and width of the current screen
-                float width = (float)this._graphics.PreferredBackBufferWidth;
-                float height = (float)this._graphics.PreferredBackBufferHeight;
+                float width = this._graphics.PreferredBackBufferWidth;
+                float height = this._graphics.PreferredBackBufferHeight;
 
                 // Return what'll be shown
                 return new Vector2((int)(width / _zoom), (int)(height / _zoom));
@@ -80,8 +80,8 @@ namespace LudumDare28
         public Matrix GetTransformation()
         {
             // Get the height and width of the current screen
-            float width = (float)this._graphics.PreferredBackBufferWidth;
-            float height = (float)this._graphics.PreferredBackBufferHeight;
+            float width = this._graphics.PreferredBackBufferWidth;
+            float height = this._graphics.PreferredBackBufferHeight;
 
             // Get the transformation, which depends on the position and rotation of this Camera, as well as the 
             // GraphicsDeviceManager, which determines how big the screen is

@@ -26,7 +26,7 @@ namespace LudumDare28
         public override void Update(GameTime gameTime)
         {
             currentHPBarLength =
-                MathHelper.Lerp(currentHPBarLength, (float) Global.player.Health/(float) Global.player.MaxHealth*HPBarLength, 0.1f);
+                MathHelper.Lerp(currentHPBarLength, (float) Global.player.Health/Global.player.MaxHealth*HPBarLength, 0.1f);
             currentDurabilityBarLength =
                 MathHelper.Lerp(currentDurabilityBarLength, Global.player.Weapon.Durability/100f*DurabilityBarLength,
                                 0.1f);
@@ -82,19 +82,19 @@ namespace LudumDare28
             Vector2 weaponIconPos = new Vector2(-4 + xOffset, 25 + yOffset);
             spriteBatch.Draw(Global.player.Weapon.Sprite,
                              new Rectangle((int) weaponIconPos.X + 2, (int) weaponIconPos.Y + 2, 32, 32),
-                             new Rectangle?(Global.player.Weapon.IsBroken
+                             Global.player.Weapon.IsBroken
                                                 ? new Rectangle(32, 0, 32, 32)
-                                                : new Rectangle(0, 0, 0x20, 0x20)),
+                                                : new Rectangle(0, 0, 32, 32),
                              new Color(65, 62, 63));
             spriteBatch.Draw(Global.player.Weapon.Sprite, new Rectangle((int) weaponIconPos.X, (int) weaponIconPos.Y, 32, 32),
-                             new Rectangle?(Global.player.Weapon.IsBroken
+                             Global.player.Weapon.IsBroken
                                                 ? new Rectangle(32, 0, 32, 32)
-                                                : new Rectangle(0, 0, 0x20, 0x20)), Color.White);
+                                                : new Rectangle(0, 0, 32, 32), Color.White);
             spriteBatch.DrawString(Global.fontManager.Get("font_Font1"), "LV. " + Global.player.Weapon.Level,
                                    new Vector2(4 + 2 + xOffset, 52 + 2 + yOffset), Color.Black);
             spriteBatch.DrawString(Global.fontManager.Get("font_Font1"), "LV. " + Global.player.Weapon.Level,
                                    new Vector2(4 + 1 + xOffset, 52 + 1 + yOffset), Color.White);
-            string floorText = "FLOOR " + Global.currentFloor + "/20";
+            string floorText = "FLOOR " + Global.currentFloor + "/" + Constants.finalFloor;
             spriteBatch.DrawString(Global.fontManager.Get("font_Font1"), floorText,
                                    new Vector2(1 + 30 + xOffset, 1 + 22 + yOffset), Color.Black);
             spriteBatch.DrawString(Global.fontManager.Get("font_Font1"), floorText,

@@ -83,7 +83,7 @@ namespace LudumDare28
 
             if (new Vector3(_velocity.X, _velocity.Y, 0).Length() > 0.5f && _smokeTimer <= 0) {
                 for (int i = 0;i < 3; i++)
-                Global.currentScene.SpawnEntity(new Particle(Global.spriteManager.Get("puff"), new Point(16, 16), 1, new Vector3((float)Global.random.Next(-100, 100), (float)Global.random.Next(-100, 100), 0) / 200, 30, 0, 0, 1, -0.025f, 0, Color.White, Particle.AnimateType.Static), _position - _velocity);
+                Global.currentScene.SpawnEntity(new Particle(Global.spriteManager.Get("puff"), new Point(16, 16), 1, new Vector3(Global.random.Next(-100, 100), Global.random.Next(-100, 100), 0) / 200, 30, 0, 0, 1, -0.025f, 0, Color.White, Particle.AnimateType.Static), _position - _velocity);
                 _smokeTimer = 15 / _weapon.MoveSpeedMultiplier;
                 Global.soundManager.Get("step").Play(0.5f, (float)Global.random.Next(-10, 10) / 100, 0);
                 }
@@ -160,7 +160,7 @@ namespace LudumDare28
             Global.camera.Shake(18);
             for (int i = 0; i < 8; i++)
             {
-                Global.currentScene.SpawnEntity(new Particle(Global.spriteManager.Get("explosion"), new Point(32, 32), 4, new Vector3((float)Global.random.Next(-200, 200), (float)Global.random.Next(-200, 200), 0) / 100, 30, (float)Global.random.Next(-300,300)/100, 0, 2, -0.005f, 0, Color.White, Particle.AnimateType.DestroyOnFinish), _position - _velocity);
+                Global.currentScene.SpawnEntity(new Particle(Global.spriteManager.Get("explosion"), new Point(32, 32), 4, new Vector3(Global.random.Next(-200, 200), Global.random.Next(-200, 200), 0) / 100, 30, (float)Global.random.Next(-300,300)/100, 0, 2, -0.005f, 0, Color.White, Particle.AnimateType.DestroyOnFinish), _position - _velocity);
             }
             base.Destroy();
         }

@@ -137,7 +137,7 @@ namespace LudumDare28
             if (_durability <= 0 && !_isBroken)
             {
                 Global.camera.Shake(12);
-                Global.soundManager.Get("weaponbreak").Play(0.5f, (float)Global.random.Next(-50, 50) / 100f, 0f);
+                Global.soundManager.Get("weaponbreak").Play(0.5f, Global.random.Next(-50, 50) / 100f, 0f);
             }
         }
     }

@@ -14,7 +14,7 @@ namespace LudumDare28
         {
             if (Global.player != null && Global.player.Weapon != null)
             {
-                Global.soundManager.Get("arpthing").Play(0.5f, (float)Global.random.Next(-50, 50) / 100f, 0f);
+                Global.soundManager.Get("arpthing").Play(0.5f, Global.random.Next(-50, 50) / 100f, 0f);
                 GameFreezeHandler.freezeTime = 180f;
 
                 if (Global.currentHUD != null)

@@ -16,7 +16,7 @@ namespace LudumDare28
             if (Global.player != null && Global.player.Weapon != null)
             {
                 Global.player.Weapon.Durability += Constants.repairItemAmount;
-                Global.soundManager.Get("getthing").Play(0.5f, (float)Global.random.Next(-50, 50) / 100f, 0f);
+                Global.soundManager.Get("getthing").Play(0.5f, Global.random.Next(-50, 50) / 100f, 0f);
             }
 
             base.OnPickup();

@@ -103,13 +103,13 @@ namespace LudumDare28
             weaponName.Y += _targetWeaponWheelRadius + 19f;
             float weaponTextWidth = Global.fontManager.Get("font_Font1").MeasureString(_weaponList[_weaponIndex].Name).X;
             weaponName.X -= weaponTextWidth / 2f;
-            spriteBatch.DrawString(Global.fontManager.Get("font_Font1"), _weaponList[_weaponIndex].Name, weaponName, new Color(125, 125, 255, (int)(255f * (float)_textOpacity)));
+            spriteBatch.DrawString(Global.fontManager.Get("font_Font1"), _weaponList[_weaponIndex].Name, weaponName, new Color(125, 125, 255, (int)(255f * _textOpacity)));
             
             Vector2 weaponDescription = new Vector2(Game1.halfWidth, Game1.halfHeight) / 2;
             weaponDescription.Y += _targetWeaponWheelRadius + 27f;
             float weaponTextWidth2 = Global.fontManager.Get("font_Font1").MeasureString(_weaponList[_weaponIndex].Description).X;
             weaponDescription.X -= weaponTextWidth2 / 2f;
-            spriteBatch.DrawString(Global.fontManager.Get("font_Font1"), _weaponList[_weaponIndex].Description, weaponDescription, new Color(255, 255, 255, (int)(255f * (float)_textOpacity)));
+            spriteBatch.DrawString(Global.fontManager.Get("font_Font1"), _weaponList[_weaponIndex].Description, weaponDescription, new Color(255, 255, 255, (int)(255f * _textOpacity)));
 
 
 

@@ -44,7 +44,7 @@ namespace LudumDare28
                 c.Health = 1000;
                 c.Acceleration = 0f;
                 c.Friction = 0.01f;
-                SpawnEntity(c, e.Position + new Vector3((float)Global.random.Next(-150, 150), (float)Global.random.Next(-150, 150), 0f));
+                SpawnEntity(c, e.Position + new Vector3(Global.random.Next(-150, 150), Global.random.Next(-150, 150), 0f));
             }
 
             Global.camera.TargetPos = new Vector3(200f, 200f, 0f);
@@ -69,8 +69,8 @@ namespace LudumDare28
                 for (int i = 0; i < r; i++)
                 {
                     Bomb b = new Bomb(false);
-                    SpawnEntity(b, _mapCenter + new Vector3((float)Global.random.Next(-200, 200), (float)Global.random.Next(-200, 200), 0f) / 100f);
-                    b.Hurt(i == 0 ? 1 : -1, new Vector3((float)Global.random.Next(-100, 100), (float)Global.random.Next(-100, 100), 0f) / 100f, 0.5f);
+                    SpawnEntity(b, _mapCenter + new Vector3(Global.random.Next(-200, 200), Global.random.Next(-200, 200), 0f) / 100f);
+                    b.Hurt(i == 0 ? 1 : -1, new Vector3(Global.random.Next(-100, 100), Global.random.Next(-100, 100), 0f) / 100f, 0.5f);
                 }
 
                 _bombTimer = 120f;
