@@ -54,14 +54,14 @@ namespace LudumDare28
             SearchDir("Content/Audio/Music");
         }
 
-        private float FadeValue(GameTime _gameTime, FadeState _mode, float _start, float _duration, string _variable)
+        private float FadeValue(GameTime gameTime, FadeState mode, float start, float duration, string variable)
         {
             // Get current time in cue
-            float seconds = (float)(_gameTime.TotalGameTime.TotalSeconds - _start);
+            float seconds = (float)(gameTime.TotalGameTime.TotalSeconds - start);
 
             // Compute fade process
-            float process = MathHelper.Clamp(seconds / _duration, 0f, 1f);
-            switch (_mode)
+            float process = MathHelper.Clamp(seconds / duration, 0f, 1f);
+            switch (mode)
             {
                 case FadeState.FadeIn:
                     _vol = process;

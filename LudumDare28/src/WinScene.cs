@@ -16,7 +16,7 @@ namespace LudumDare28
 
     class WinScene : Scene
     {
-        Enemy e;
+        Enemy _balloon;
         Vector3 _mapCenter;
         bool _playerHitR;
         float _bombTimer = 120f;
@@ -29,13 +29,13 @@ namespace LudumDare28
             _entities = new List<Entity>();
             _tilemap = new Tilemap(Constants.mapWidth, Constants.mapHeight);
 
-            e = new Enemy(Global.enemyManager.Get("Baloon"));
-            e.MaxHealth = 1000;
-            e.Health = 1000;
-            e.Friction = 0.01f;
-            e.Acceleration = 0f;
+            _balloon = new Enemy(Global.enemyManager.Get("Baloon"));
+            _balloon.MaxHealth = 1000;
+            _balloon.Health = 1000;
+            _balloon.Friction = 0.01f;
+            _balloon.Acceleration = 0f;
             _mapCenter = new Vector3((Constants.mapWidth * Global.tileSize) / 2f, (Constants.mapHeight * Global.tileSize) / 2f, 0f);
-            SpawnEntity(e, _mapCenter);
+            SpawnEntity(_balloon, _mapCenter);
 
             for (int i = 0; i < 20; i++)
             {
@@ -44,7 +44,7 @@ namespace LudumDare28
                 c.Health = 1000;
                 c.Acceleration = 0f;
                 c.Friction = 0.01f;
-                SpawnEntity(c, e.Position + new Vector3(Global.random.Next(-150, 150), Global.random.Next(-150, 150), 0f));
+                SpawnEntity(c, _balloon.Position + new Vector3(Global.random.Next(-150, 150), Global.random.Next(-150, 150), 0f));
             }
 
             Global.camera.TargetPos = new Vector3(200f, 200f, 0f);
@@ -56,7 +56,7 @@ namespace LudumDare28
 
         public override void Update(GameTime gameTime)
         {
-            Global.camera.TargetPos = e.Position;
+            Global.camera.TargetPos = _balloon.Position;
 
 
             if (_bombTimer > 0f)
