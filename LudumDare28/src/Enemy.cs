@@ -65,9 +65,6 @@ namespace LudumDare28
 
         public override void OnHitWall(Side wallSide)
         {
-            // Position
-            Vector2 pos = new Vector2(_position.X, _position.Y);
-
             // Bounce the enemy off the wall if it's not chasing the player.
             if (_hostileTimer <= 0 && _wallBounceTimer <= 0)
             {
@@ -151,8 +148,6 @@ namespace LudumDare28
             else
             {
                 this._attackTimer = 60;
-
-                float distance = Vector2.Distance(playerPos, pos);
             }
 
             // If close to player, become angry and hostile

@@ -63,7 +63,7 @@ namespace LudumDare28
             Color color = Color.White; 
             Rectangle sourceRectangle = new Rectangle(0, 0, Global.tileSize, Global.tileSize);
 
-            if (!_isActivated) { sourceRectangle.X = 48; }
+            if (!_isActivated) { sourceRectangle.X = Global.tileSize; }
 
             spriteBatch.Draw(Global.spriteManager.Get("SPIKIO"), spriteRect, sourceRectangle, color, 0, new Vector2(24, 24), SpriteEffects.None, 0.05f);
             base.Draw(spriteBatch);
